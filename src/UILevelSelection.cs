@@ -49,8 +49,8 @@ public class UILevelSelection : MonoBehaviour {
     void Update()
     {
 		
-		// A value of N hides locks 2 to N. A value of 1 keeps every lock, and a value above 7
-		// matches no branch, so every lock stays shown.
+		// A value of N hides locks 2 to N, and 7 or more (8 once level 7 is finished) hides them all.
+		// A value of 1 keeps every lock.
 		if (PlayerPrefs.GetInt("unlockedLevels") == 1) 
 		{
 		}
@@ -82,7 +82,7 @@ public class UILevelSelection : MonoBehaviour {
 			lock4.gameObject.SetActive(false);
 			lock5.gameObject.SetActive(false);
 			lock6.gameObject.SetActive(false);
-		}else if(PlayerPrefs.GetInt("unlockedLevels") == 7)
+		}else if(PlayerPrefs.GetInt("unlockedLevels") >= 7)
 		{
 			lock2.gameObject.SetActive(false);
 			lock3.gameObject.SetActive(false);
