@@ -49,6 +49,12 @@ public class GameTests {
 		Play ("enter Flag1", "enter Flag2", "enter Flag3", "enter Finish");
 	}
 
+	// The first is shown in place of the second.
+	static void AssertShown (string shown, string hidden) {
+		Assert.True (Shown (shown));
+		Assert.False (Shown (hidden));
+	}
+
 	static void AssertNear (Vector3 expected, Vector3 actual) {
 		var d = expected - actual;
 		Assert.True (d.x * d.x + d.y * d.y + d.z * d.z < 0.01f, "expected " + expected + ", was " + actual);
@@ -57,12 +63,10 @@ public class GameTests {
 	[Fact]
 	public void SoundToggleIsStoredAndAppliesInEveryScene () {
 		Assert.True (AudioListener.pause);
-		Assert.True (Shown ("SoundCross"));
-		Assert.False (Shown ("btnSound"));
+		AssertShown ("SoundCross", "btnSound");
 		Play ("OnSound");
 		Assert.Equal (1, PlayerPrefs.GetInt ("SoundValue"));
-		Assert.False (Shown ("SoundCross"));
-		Assert.True (Shown ("btnSound"));
+		AssertShown ("btnSound", "SoundCross");
 		Assert.False (AudioListener.pause);
 		Play ("OnPlay", "OnNext");
 		Assert.True (Shown ("btnSound"));
@@ -76,19 +80,15 @@ public class GameTests {
 	[Fact]
 	public void MainMenuHelpExitAndStorePages () {
 		Play ("OnHelp");
-		Assert.True (Shown ("HelpPanel"));
-		Assert.False (Shown ("MainPanel"));
+		AssertShown ("HelpPanel", "MainPanel");
 		Play ("OnHelpBack");
-		Assert.False (Shown ("HelpPanel"));
-		Assert.True (Shown ("MainPanel"));
+		AssertShown ("MainPanel", "HelpPanel");
 		Play ("RateUs", "OnMore");
 		Assert.Equal (2, Engine.happened.Count (h => h.StartsWith ("opened https://play.google.com/store/apps/")));
 		Play ("key Escape");
-		Assert.True (Shown ("exitPanel"));
-		Assert.False (Shown ("MainPanel"));
+		AssertShown ("exitPanel", "MainPanel");
 		Play ("OnExitNo");
-		Assert.False (Shown ("exitPanel"));
-		Assert.True (Shown ("MainPanel"));
+		AssertShown ("MainPanel", "exitPanel");
 		Play ("onExit");
 		Assert.True (Shown ("exitPanel"));
 		Assert.False (Engine.quit);
@@ -119,8 +119,7 @@ public class GameTests {
 		Assert.All (new [] { "lock2", "lock3", "lock4", "lock5", "lock6", "lock7" }, l => Assert.True (Shown (l)));
 		PlayerPrefs.SetInt ("unlockedLevels", 3);
 		Engine.Frame (Example.Step);
-		Assert.False (Shown ("lock3"));
-		Assert.True (Shown ("lock4"));
+		AssertShown ("lock4", "lock3");
 		Find ("UILevelSelection").SendMessage ("three");
 		Assert.Equal (3, PlayerPrefs.GetInt ("levelNumber"));
 		Assert.True (Shown ("loading"));
@@ -159,11 +158,9 @@ public class GameTests {
 	public void PauseResumeRestartAndMenu () {
 		ToLevelOne ();
 		Play ("OnPauseClick");
-		Assert.True (Shown ("PausePanel"));
-		Assert.False (Shown ("GamePanel"));
+		AssertShown ("PausePanel", "GamePanel");
 		Play ("OnResumeClick");
-		Assert.False (Shown ("PausePanel"));
-		Assert.True (Shown ("GamePanel"));
+		AssertShown ("GamePanel", "PausePanel");
 		Play ("enter Flag1", "OnRestartClick");
 		Assert.Equal ("Level1", Scene);
 		Assert.True (Shown ("Flag1"));
@@ -234,8 +231,7 @@ public class GameTests {
 		Assert.False (Shown ("FailPanel"));
 		Play ("wait 1");
 		Assert.True (Shown ("FailPanel"));
-		Assert.True (Shown ("LvlFailSound"));
-		Assert.False (Shown ("timer"));
+		AssertShown ("LvlFailSound", "timer");
 	}
 
 	[Fact]
@@ -245,8 +241,7 @@ public class GameTests {
 		Assert.True (Shown ("FailPanel"));
 		Assert.Equal (0, Time.timeScale);
 		Play ("OnRestartClick", "hit Hurdle");
-		Assert.True (Shown ("fire"));
-		Assert.False (Shown ("GamePanel"));
+		AssertShown ("fire", "GamePanel");
 		Play ("wait 0.5");
 		Assert.False (Shown ("FailPanel"));
 		Play ("wait 0.6");
