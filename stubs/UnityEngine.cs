@@ -64,10 +64,10 @@ namespace UnityEngine {
 				if (script.enabled && script.gameObject.activeSelf)
 					Call (script, "Update");
 			for (int n = 0; n < invokes.Count; n++) {
-				while (invokes [n].next <= now) {
-					invokes [n] = (invokes [n].script, invokes [n].method, invokes [n].next + invokes [n].rate, invokes [n].rate);
-					Call (invokes [n].script, invokes [n].method);
-				}
+				var invoke = invokes [n];
+				for (; invoke.next <= now; invoke.next += invoke.rate)
+					Call (invoke.script, invoke.method);
+				invokes [n] = invoke;
 			}
 			foreach (var due in routines.Where (r => r.resume <= now).ToList ()) {
 				routines.Remove (due);
