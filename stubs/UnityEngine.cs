@@ -61,7 +61,7 @@ namespace UnityEngine {
 				Call (script, "Start");
 			}
 			foreach (var script in Scripts ().Where (s => s.started))
-				if (script.enabled && script.gameObject.activeSelf)
+				if (Live (script))
 					Call (script, "Update");
 			for (int n = 0; n < invokes.Count; n++) {
 				var invoke = invokes [n];
@@ -74,15 +74,19 @@ namespace UnityEngine {
 				Resume (due.routine);
 			}
 			foreach (var script in Scripts ())
-				if (script.enabled && script.gameObject.activeSelf)
+				if (Live (script))
 					Call (script, "LateUpdate");
 			Input.down = null;
 		}
 
 		// The scripts on active objects that are enabled now, taken before any of them runs.
 		static List<MonoBehaviour> Scripts () {
-			return objects.Where (o => o.activeSelf).SelectMany (o => o.components.OfType<MonoBehaviour> ())
-				.Where (s => s.enabled).ToList ();
+			return objects.SelectMany (o => o.components.OfType<MonoBehaviour> ()).Where (Live).ToList ();
+		}
+
+		// An earlier script of the frame may have hidden an object or turned a script off.
+		static bool Live (MonoBehaviour script) {
+			return script.enabled && script.gameObject.activeSelf;
 		}
 
 		internal static void InvokeRepeating (MonoBehaviour script, string method, float time, float rate) {
